@@ -278,7 +278,8 @@ public class Enemy : MonoBehaviour
     }
     public void SetMoveSpeed()
     {
-        animator.SetFloat("Speed", speed);
+        // While IceTool's Timer runs under the enemy, walking keeps the slowed Speed of 0.5.
+        animator.SetFloat("Speed", speed > 0 && GetComponentInChildren<Timer>() ? 0.5f : speed);
     }
     public void DeBuffSlow()
     {
