@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -251,7 +252,7 @@ public class BoardTests
         Assert.False(Active("SetBoxBtn") || Get<Player>("Player").isHasBox);
         Assert.Equal("boxDown", Clip);
         Run("click BoxBtn");
-        Assert.Equal(2, Resources.FindObjectsOfTypeAll(typeof(BoxTool)).Length - 1);
+        Assert.Equal(2, Resources.FindObjectsOfTypeAll(typeof(GameObject)).Count(o => o.name == "Box(Clone)"));
     }
 
     [Fact]
