@@ -84,9 +84,11 @@ namespace UnityEngine
             foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 Type type = field.FieldType;
-                if (field.GetValue(component) == null && type.IsArray)
+                if (field.GetValue(component) != null)
+                    continue;
+                if (type.IsArray)
                     field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
-                else if (field.GetValue(component) == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                     field.SetValue(component, Activator.CreateInstance(type));
             }
             component.gameObject = this;
