@@ -15,7 +15,7 @@ using UnityEngine.UI;
 ///   bump A B               OnCollisionEnter to A with B
 ///   put NAME X Y Z         moves an object (the stand-in for root motion)
 ///   wait S                 runs S seconds of frames
-///   show NAME              prints the object's state
+///   show NAME              prints the object's state; NAME is the rest of the line
 /// NAME is a name or an A/B path. Lines starting with # are skipped.
 /// </summary>
 public static class Program
@@ -78,7 +78,7 @@ public static class Program
                     Host.Frame(FrameTime);
                 break;
             case "show":
-                Console.WriteLine(Show(Find(words[1])));
+                Console.WriteLine(Show(Find(string.Join(" ", words.Skip(1)))));
                 break;
             default:
                 Console.WriteLine("unknown command: " + words[0]);
@@ -113,6 +113,12 @@ public static class Program
             parts.Add("interactable " + button.interactable);
         if (go.GetComponent<Animator>() is Animator animator)
             parts.Add("animator " + animator);
+        if (go.GetComponent<AudioSource>() is AudioSource audio)
+            parts.Add("clip " + audio.clip?.name + " mute " + audio.mute);
+        if (go.GetComponent<MeshRenderer>() is MeshRenderer renderer)
+            parts.Add("material " + renderer.materials[0]);
+        if (go.GetComponent<Skybox>() is Skybox skybox)
+            parts.Add("skybox " + skybox.material);
         return string.Join(" ", parts);
     }
 

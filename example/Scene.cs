@@ -38,17 +38,42 @@ public static class Scene
             marker.GetComponent<Indictor>().connect.AddComponent<MeshRenderer>();
         }
 
-        game.levels = Make("levels");
-        game.levels.AddComponent<OpenStage>().speed = 0.05f;
+        game.levels = BuildBoard();
+        Host.BuildScene = index =>
+        {
+            if (index == 2)
+                LoadBoard();
+        };
+        SceneManager.LoadScene(1);
+        Host.Frame(Program.FrameTime);
+    }
+
+    /// <summary>
+    /// Loading scene 2 throws the old board away, with the copies the skills made, and builds it
+    /// again as at the start.
+    /// </summary>
+    static void LoadBoard()
+    {
+        foreach (GameObject old in Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>()
+            .Where(o => o == MyGameManager.instance.levels || (o.transform.parent == null && o.name.EndsWith("(Clone)"))))
+            Object.DestroyImmediate(old);
+        MyGameManager.instance.levels = BuildBoard();
+    }
+
+    /// <summary>The levels object: one child per level, each with one child per stage.</summary>
+    static GameObject BuildBoard()
+    {
+        GameObject levels = Make("levels");
+        levels.AddComponent<OpenStage>().speed = 0.05f;
         for (int level = 1; level <= 7; level++)
         {
-            GameObject levelObject = Make("Level" + level, game.levels);
+            GameObject levelObject = Make("Level" + level, levels);
             for (int stage = 1; level <= 5 && stage <= StageCounts[level - 1]; stage++)
                 BuildStage(levelObject, level, stage);
         }
-        Component[] scripts = { game.levels.transform.GetChild(0).gameObject.AddComponent<Level1>(),
-            game.levels.transform.GetChild(1).gameObject.AddComponent<Level2>(), game.levels.transform.GetChild(2).gameObject.AddComponent<Level3>(),
-            game.levels.transform.GetChild(3).gameObject.AddComponent<Level4>(), game.levels.transform.GetChild(4).gameObject.AddComponent<Level5>() };
+        Component[] scripts = { levels.transform.GetChild(0).gameObject.AddComponent<Level1>(),
+            levels.transform.GetChild(1).gameObject.AddComponent<Level2>(), levels.transform.GetChild(2).gameObject.AddComponent<Level3>(),
+            levels.transform.GetChild(3).gameObject.AddComponent<Level4>(), levels.transform.GetChild(4).gameObject.AddComponent<Level5>() };
         for (int level = 1; level <= 5; level++)
         {
             // holdBackN: the blockers in stage N's environment that gate the stages after it.
@@ -56,9 +81,7 @@ public static class Scene
                 scripts[level - 1].GetType().GetField("holdBack" + stage).SetValue(scripts[level - 1], new[] { Program.Find("Blocker" + level + "-" + stage) });
         }
         ((Level1)scripts[0]).activeObj = Program.Find("Bridge1-4");
-
-        SceneManager.LoadScene(1);
-        Host.Frame(Program.FrameTime);
+        return levels;
     }
 
     static UIManager BuildUI()

@@ -29,6 +29,7 @@ public class BoardTests
                     Assert.False(Active("Goal" + level + "-" + (stage - 1)));
             }
         }
+        Run("click 1-4");
         Assert.True(Get("Bridge1-4").activeSelf);
         Run("click 1-1");
         Assert.True(Get("Blocker1-1").activeSelf);
@@ -161,6 +162,11 @@ public class BoardTests
         Assert.False(Active("GameFailedUI") || Game.isFailed || Player.isPause);
         Assert.True(Active("gameUI") && Active("Stage1-2"));
         Assert.Equal("8", Text("EnergyNum"));
+        // The stage starts afresh: the enemy is back where it began and sees the player again.
+        Assert.Equal(new Vector3(0, 90, 0), Get("Enemy1-2").transform.eulerAngles);
+        Assert.False(Active("Enemy1-2/Alert"));
+        Run("stay Enemy1-2/Long PlayerBody");
+        Assert.True(Game.isFailed);
         Run("click AgainBtn");
         Assert.Equal("7", Text("EnergyNum"));
         Assert.Empty(Get<PlayDownTrigger>("PlayDownTrigger").curLands);
@@ -195,6 +201,9 @@ public class BoardTests
         Run("click CloseGetTuJianBtn");
         Assert.Equal((1, 1), (Game.getIllustratedIndex, PlayerPrefs.GetInt("TuJian")));
         Assert.Equal(2, Game.curStage);
+        // Back in the menu, a new start loads the board afresh, so the stage passes again.
+        Run("wait 10", "click ReturnMenuBtn", "wait 0.5", "click 1-1", "enter Goal1-1 PlayerBody");
+        Assert.True(Active("PopIllustratedUI"));
         // The other stages that give an entry, the level each unlocks and the entries saved.
         foreach ((string stage, int next, int entries) in new[] { ("1-4", 2, 2), ("4-3", 5, 3), ("5-4", 6, 4) })
         {

@@ -42,6 +42,9 @@ namespace UnityEngine
 
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0;
         public void SetFloat(string name, float value) => floats[name] = value;
+
+        public override string ToString() =>
+            string.Join(" ", floats.Select(f => f.Key + "=" + f.Value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture)));
     }
 
     public class MeshRenderer : Component

@@ -20,6 +20,9 @@ namespace UnityEngine
         /// <summary>The object goes at the end of the frame.</summary>
         public static void Destroy(GameObject obj) => Host.destroying.Add(obj);
 
+        /// <summary>The object goes at once.</summary>
+        public static void DestroyImmediate(GameObject obj) => Host.Remove(obj);
+
         /// <summary>Copies the object tree, names the copy like Unity, makes it active and wakes it.</summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {

@@ -1,8 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine): Time, Debug, PlayerPrefs (kept in memory), Resources,
+// Stand-in for the Unity engine (UnityEngine): Time, Debug, PlayerPrefs (kept between runs in the plain
+// text file PlayerPrefs.txt beside the running program, one key=value a line), Resources,
 // Handheld, AndroidJavaObject (no Android runtime: it records its calls) and SceneManager (no scene
-// files: a load only changes the active build index).
+// files: a load sets the active build index, has the host build that scene's objects and wakes them).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -19,12 +21,28 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+        /// <summary>Read from the file at first use; a missing file is an empty save.</summary>
+        static readonly Dictionary<string, int> ints = File.Exists(file)
+            ? File.ReadAllLines(file).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))
+            : new Dictionary<string, int>();
 
-        public static void SetInt(string key, int value) => ints[key] = value;
+        public static void SetInt(string key, int value)
+        {
+            ints[key] = value;
+            Save();
+        }
+
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out int value) ? value : defaultValue;
-        public static void DeleteAll() => ints.Clear();
+
+        public static void DeleteAll()
+        {
+            ints.Clear();
+            Save();
+        }
+
+        static void Save() => File.WriteAllLines(file, ints.Select(pair => pair.Key + "=" + pair.Value));
     }
 
     public static class Resources
@@ -67,6 +85,11 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => new Scene { buildIndex = activeIndex };
 
-        public static void LoadScene(int sceneBuildIndex) => activeIndex = sceneBuildIndex;
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            activeIndex = sceneBuildIndex;
+            Host.BuildScene?.Invoke(sceneBuildIndex);
+            Host.WakeAll();
+        }
     }
 }
