@@ -9,7 +9,7 @@ public class IceTool : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Tests the parent's tag, since the enemy's colliders sit on its children.
-        if (other.gameObject.transform.parent.CompareTag("Enemy"))
+        if (other.gameObject.transform.parent && other.gameObject.transform.parent.CompareTag("Enemy"))
         {
             other.transform.parent.GetComponent<Animator>().SetFloat("Speed", 0.5f);
             GameObject go = new GameObject("123");

@@ -30,8 +30,12 @@ public class Level2 : MonoBehaviour
     {
         MyGameManager.instance.curLevel = 2;
         MyGameManager.instance.curStage = 1;
-        // Stage 1 leaves the blockers unchanged.
         OpenStage.instance.SelectLevel();
+        // Stage 1 turns its blockers back on.
+        for (int i = 0; i < holdBack1.Length; i++)
+        {
+            holdBack1[i].gameObject.SetActive(true);
+        }
         UIManager.instance.StartGameUI();
     }
     public void OpenStage2()

@@ -22,7 +22,7 @@ public class ThunderTool : MonoBehaviour
         {
             UIManager.instance.thunderUI.SetActive(true);
         }
-        if (this.gameObject.name == "Thunder" && other.gameObject.transform.parent.CompareTag("Enemy"))
+        if (this.gameObject.name == "Thunder" && other.gameObject.transform.parent && other.gameObject.transform.parent.CompareTag("Enemy"))
         {
             enemy = other.transform.parent.gameObject;
             enemy.GetComponent<Animator>().SetTrigger("Die");

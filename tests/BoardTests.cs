@@ -34,6 +34,10 @@ public class BoardTests
         Run("click 1-1");
         Assert.True(Get("Blocker1-1").activeSelf);
         Assert.False(Active("Stage1-2"));
+        // Stage 1 opened on the same board after stage 2 turns the blockers back on.
+        Run("click 2-2");
+        Get("Level2").SendMessage("OpenStage1");
+        Assert.True(Get("Blocker2-1").activeSelf);
     }
 
     [Fact]
