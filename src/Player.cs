@@ -101,18 +101,18 @@ public class Player : MonoBehaviour
         isMoveStart = false;
     }
 
-    void OnMove(Vector2 arg0)
+    void OnMove(Vector2 axis)
     {
         // Here the stick only turns the character and drives the run blend; this method moves
         // nothing.
         if (SceneManager.GetActiveScene().buildIndex == 1)
         {
-            if (arg0.x != 0 || arg0.y != 0)
+            if (axis.x != 0 || axis.y != 0)
             {
-                xAxis = arg0.x;
-                yAxis = arg0.y;
+                xAxis = axis.x;
+                yAxis = axis.y;
 
-                Vector3 nextStep = transform.position + new Vector3(arg0.x, 0, arg0.y);
+                Vector3 nextStep = transform.position + new Vector3(axis.x, 0, axis.y);
                 transform.LookAt(nextStep);
 
                 targetSpeed = 5;
@@ -124,35 +124,35 @@ public class Player : MonoBehaviour
         {
             if (isMoveStart)
             {
-                xAxis = arg0.x;
-                yAxis = arg0.y;
+                xAxis = axis.x;
+                yAxis = axis.y;
                 // Dominant axis wins, and equal magnitudes count as horizontal. For example, (0.6,
                 // -0.8) faces back.
-                if (Mathf.Abs(arg0.x) >= Mathf.Abs(arg0.y))
+                if (Mathf.Abs(axis.x) >= Mathf.Abs(axis.y))
                 {
-                    if (arg0.x > 0)
+                    if (axis.x > 0)
                     {
-                        TurnOff(Dir.R);
+                        TurnTo(Dir.R);
                         PlayerRun();
                     }
 
-                    if (arg0.x < 0)
+                    if (axis.x < 0)
                     {
-                        TurnOff(Dir.L);
+                        TurnTo(Dir.L);
                         PlayerRun();
                     }
                 }
-                else if (Mathf.Abs(arg0.x) < Mathf.Abs(arg0.y))
+                else if (Mathf.Abs(axis.x) < Mathf.Abs(axis.y))
                 {
-                    if (arg0.y > 0)
+                    if (axis.y > 0)
                     {
-                        TurnOff(Dir.F);
+                        TurnTo(Dir.F);
                         PlayerRun();
                     }
 
-                    if (arg0.y < 0)
+                    if (axis.y < 0)
                     {
-                        TurnOff(Dir.B);
+                        TurnTo(Dir.B);
                         PlayerRun();
                     }
                 }
@@ -183,7 +183,7 @@ public class Player : MonoBehaviour
         }
     }
 
-    void TurnOff(Dir _dir)
+    void TurnTo(Dir _dir)
     {
         switch (_dir)
         {
@@ -247,7 +247,7 @@ public class Player : MonoBehaviour
     {
     }
 
-    void OnMoveSpeed(Vector2 arg0)
+    void OnMoveSpeed(Vector2 speed)
     {
     }
 
