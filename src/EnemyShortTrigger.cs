@@ -92,10 +92,10 @@ public class EnemyShortTrigger : MonoBehaviour
                 obj_Wall = other.gameObject;
             }
 
-            var b = new Vector2(this.gameObject.transform.position.x - obj_Wall.transform.position.x,this.gameObject.transform.position.z - obj_Wall.transform.position.z);
+            var dis_Wall = new Vector2(this.gameObject.transform.position.x - obj_Wall.transform.position.x,this.gameObject.transform.position.z - obj_Wall.transform.position.z);
             // Cone length uses horizontal distance only. A wall 3.2 units away gives 3.2 / 1.6 -
             // 0.16 = 1.84.
-            this.GetComponent<MeshRenderer>().materials[0].SetFloat("chang", b.magnitude / 1.6f-0.16f);
+            this.GetComponent<MeshRenderer>().materials[0].SetFloat("chang", dis_Wall.magnitude / 1.6f-0.16f);
         }
 
 
