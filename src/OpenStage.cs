@@ -24,8 +24,7 @@ public class OpenStage : MonoBehaviour
 
         // Clearing the array entries keeps this array from holding the objects alive during the
         // unload and collect below.
-        Object[] objectslistAfter = null;
-        objectslistAfter = Resources.FindObjectsOfTypeAll(typeof(GameObject));
+        Object[] objectslistAfter = Resources.FindObjectsOfTypeAll(typeof(GameObject));
         for (var i = 0; i < objectslistAfter.Length; i++)
             objectslistAfter[i] = null;
 

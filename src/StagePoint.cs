@@ -32,7 +32,7 @@ public class StagePoint : MonoBehaviour
                 gameObject.transform.GetChild(0).gameObject.SetActive(false);
                 gameObject.transform.GetChild(1).gameObject.SetActive(true);
                 // Invoked by name after 2 s, once the pass effect under child 1 has shown.
-                base.Invoke("DestoryDes", 2);
+                Invoke("DestoryDes", 2);
             }
         }
     }
